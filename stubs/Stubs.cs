@@ -21,9 +21,11 @@ namespace Volo.Abp.BackgroundJobs
 
 namespace Volo.Abp.EventBus
 {
-    public class EventNameAttribute(string name) : Attribute
+    public class EventNameAttribute : Attribute
     {
-        public string Name { get; } = name;
+        public EventNameAttribute(string name)
+        {
+        }
     }
 
     public class AbpEventBusModule : AbpModule
